@@ -27,7 +27,7 @@ namespace NationalInstruments.PackageManagement
             }
         }
 
-        static string GetPackageManagerPath()
+        internal static string GetPackageManagerPath()
         {
             var subKey = Path.Combine("SOFTWARE", "National Instruments", "NI Package Manager", "CurrentVersion");
             // The 64-bit view is opened explicitly so the key is found even when this process runs
@@ -37,7 +37,7 @@ namespace NationalInstruments.PackageManagement
                 return npmKey?.GetValue("GUIExecutableFullPath")?.ToString();
         }
 
-        static string GetCommandLineArguments()
+        internal static string GetCommandLineArguments()
         {
             // https://stackoverflow.com/questions/2265957/how-can-i-get-the-full-command-line-string-for-the-current-process-from-the-comm
             var commandLineArgs = Environment.GetCommandLineArgs();
