@@ -11,7 +11,7 @@ namespace NationalInstruments.PackageManagement
         public void PackageManagerPathIsReadFromTheRegistryAndIsNullWithoutTheKey()
         {
             var subKey = @"SOFTWARE\National Instruments\NI Package Manager\CurrentVersion";
-            var guiPath = @"C:\Program Files\NI\NI Package Manager\NIPackageManager.exe";
+            var guiPath = @"C:\PackageManager\GUI.exe";
             using (var baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
             {
                 using (var npmKey = baseKey.CreateSubKey(subKey))
