@@ -44,8 +44,7 @@ namespace NationalInstruments.PackageManagement
             // The raw command line is sliced instead of rejoining GetCommandLineArgs, so the
             // remaining arguments reach the package manager with their original quoting and
             // spacing.
-            var arguments = Environment.CommandLine;
-            return arguments
+            return Environment.CommandLine
                 .TrimStart('\"')    // Remove quote at beginning of first argument (if quotes are used)
                 .Substring(commandLineArgs[0].Length)   // Remove first argument
                 .TrimStart('\"')    // Remove quote at end of first argument (if quotes are used)
